@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace Rooster{
+	public class GPSManager : SingletonGame<GPSManager> {
+	}
+}
