@@ -1,0 +1,6 @@
+namespace Rooster {
+	public interface IPopup {
+		void Show ();
+		void Hide ();
+	}
+}
