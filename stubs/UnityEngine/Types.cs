@@ -163,7 +163,7 @@ namespace UnityEngine {
 				string name = pending;
 				pending = null;
 				foreach (GameObject g in Engine.objects.ToArray ())
-					if (!g.transform.Root.gameObject.keep && g.transform.parent == null)
+					if (!g.keep && g.transform.parent == null)
 						Object.Destroy (g);
 				Engine.building++;
 				scenes [name] ();
