@@ -26,11 +26,25 @@ namespace Rooster {
 			source = gameObject.AddComponent<AudioSource> ();
 		}
 
-		bool IsMusic () => PlayerPrefs.GetInt ("music") == 1;
-		bool IsSound () => PlayerPrefs.GetInt ("sound") == 1;
+		bool IsMusic ()
+		{
+			return PlayerPrefs.GetInt ("music") == 1;
+		}
 
-		public void MusicOn () => PlayerPrefs.SetInt ("music", 1);
-		public void SoundOn () => PlayerPrefs.SetInt ("sound", 1);
+		bool IsSound ()
+		{
+			return PlayerPrefs.GetInt ("sound") == 1;
+		}
+
+		public void MusicOn ()
+		{
+			PlayerPrefs.SetInt ("music", 1);
+		}
+
+		public void SoundOn ()
+		{
+			PlayerPrefs.SetInt ("sound", 1);
+		}
 
 		public void PlayMusic (string name)
 		{
@@ -41,7 +55,10 @@ namespace Rooster {
 			source.Play ();
 		}
 
-		public void StopAllMusic () => source.Stop ();
+		public void StopAllMusic ()
+		{
+			source.Stop ();
+		}
 
 		public void PlaySound (string name)
 		{
@@ -58,8 +75,15 @@ namespace Rooster {
 			Run.After (seconds, then);
 		}
 
-		public void StartMusic_ToolKit2D (tk2dSprite sprite, string on, string off) => sprite.SetSprite (IsMusic () ? on : off);
-		public void StartSound_Toolkit2D (tk2dSprite sprite, string on, string off) => sprite.SetSprite (IsSound () ? on : off);
+		public void StartMusic_ToolKit2D (tk2dSprite sprite, string on, string off)
+		{
+			sprite.SetSprite (IsMusic () ? on : off);
+		}
+
+		public void StartSound_Toolkit2D (tk2dSprite sprite, string on, string off)
+		{
+			sprite.SetSprite (IsSound () ? on : off);
+		}
 
 		public void ButtonMusic_Toolkit2D (tk2dSprite sprite, string on, string off)
 		{
