@@ -31,7 +31,7 @@ public static class Scenes {
 	}
 
 	// A new object under parent holding T, at x, y in its parent.
-	static T New<T> (string name, Component parent = null, bool active = true, float x = 0, float y = 0) where T : Component, new()
+	public static T New<T> (string name, Component parent = null, bool active = true, float x = 0, float y = 0) where T : Component, new()
 	{
 		GameObject o = new GameObject (name);
 		o.transform.parent = parent?.transform;
@@ -153,7 +153,7 @@ public static class Scenes {
 		ItemDoor door = New<ItemDoor> ("door", level, true, 9, 0.5f);
 		door.gameObject.AddComponent<BoxCollider2D> ();
 		door.gameObject.AddComponent<tk2dSpriteAnimator> ();
-		Empty ("Point2", level).tag = "Point2";
+		New<Transform> ("Point2", level, true, 6, 1).tag = "Point2";
 		return level.gameObject;
 	}
 }

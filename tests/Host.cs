@@ -1,3 +1,4 @@
+using Rooster;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -34,6 +35,40 @@ static class Host {
 			Engine.Frame (1 / 60f);
 		return done ();
 	}
+
+	/// <summary>Loads MainGameScene on the level of the track, before its first frame.</summary>
+	public static void Play (int mode = 0, int level = 1)
+	{
+		Reset ();
+		GameSharedPref.SetMode (mode);
+		GameSharedPref.SetCurrentLevel (level);
+		GameSharedPref.SetCurrentAdvLevel (level);
+		SceneManager.LoadScene ("MainGameScene");
+	}
+
+	static Transform Level => Object.FindObjectOfType<BounceBeginPoint> ().transform.parent;
+
+	/// <summary>A piece of the loaded level holding T, a box, a sprite and what with adds.</summary>
+	public static T Piece<T> (float x, float y, string tag = "Untagged", bool trigger = false, float width = 1, System.Action<GameObject> with = null) where T : Component, new()
+	{
+		T piece = Scenes.New<T> (typeof (T).Name, Level, false, x, y);
+		piece.tag = tag;
+		BoxCollider2D box = piece.gameObject.AddComponent<BoxCollider2D> ();
+		box.isTrigger = trigger;
+		box.size = new Vector2 (width, 1);
+		piece.gameObject.AddComponent<tk2dSprite> ();
+		piece.gameObject.AddComponent<MeshRenderer> ();
+		with?.Invoke (piece.gameObject);
+		piece.gameObject.SetActive (true);
+		return piece;
+	}
+
+	/// <summary>A marker in the loaded level.</summary>
+	public static Transform Mark (float x, float y) => Scenes.New<Transform> ("mark", Level, true, x, y);
+
+	public static Bounce Ball => Bounce.Instance;
+
+	public static ETCButton Button (string name) => GameObject.Find (name).GetComponent<ETCButton> ();
 
 	public static bool In<T> () where T : Object => Object.FindObjectOfType<T> () != null;
 }

@@ -1,5 +1,6 @@
-// Stand-in for Unity's 2D physics: bodies move by their velocity (no gravity, no collision
-// response), colliders are axis-aligned boxes and circles, and contacts send the enter messages.
+// Stand-in for Unity's 2D physics: bodies move by their velocity under gravity and are pushed out
+// of solid colliders, water with a buoyancy effector for their layer lifts them to its top,
+// colliders are axis-aligned boxes and circles, and contacts send the enter messages.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -89,33 +90,64 @@ namespace UnityEngine {
 			return t0 <= t1 ? t0 : float.MaxValue;
 		}
 
-		static bool Overlap (Collider2D a, Collider2D b)
+		// How far a must move to leave b, with both grown by slop; zero when they are apart.
+		static Vector2 Push (Collider2D a, Collider2D b, float slop)
 		{
 			if (a is BoxCollider2D && b is CircleCollider2D)
-				return Overlap (b, a);
-			Vector2 d = b.Center - a.Center;
+				return Push (b, a, slop) * -1;
+			Vector2 d = a.Center - b.Center;
 			if (a is BoxCollider2D boxA) {
 				Vector2 h = boxA.Half + ((BoxCollider2D)b).Half;
-				return Math.Abs (d.x) <= h.x && Math.Abs (d.y) <= h.y;
+				float x = h.x + 2 * slop - Math.Abs (d.x), y = h.y + 2 * slop - Math.Abs (d.y);
+				return x <= 0 || y <= 0 ? Vector2.zero : x < y ? new Vector2 (d.x < 0 ? -x : x, 0) : new Vector2 (0, d.y < 0 ? -y : y);
 			}
-			float r = ((CircleCollider2D)a).Radius;
+			float r = ((CircleCollider2D)a).Radius + slop;
 			if (b is CircleCollider2D circle)
-				return d.x * d.x + d.y * d.y <= (r + circle.Radius) * (r + circle.Radius);
-			Vector2 half = ((BoxCollider2D)b).Half;
-			float x = d.x - Math.Clamp (d.x, -half.x, half.x), y = d.y - Math.Clamp (d.y, -half.y, half.y);
-			return x * x + y * y <= r * r;
+				r += circle.Radius + slop;
+			else {
+				Vector2 half = ((BoxCollider2D)b).Half + Vector2.one * slop;
+				Vector2 near = new Vector2 (Math.Clamp (d.x, -half.x, half.x), Math.Clamp (d.y, -half.y, half.y));
+				if (near.x == d.x && near.y == d.y) {
+					float x = half.x - Math.Abs (d.x), y = half.y - Math.Abs (d.y);
+					return x < y ? new Vector2 (Math.Sign (d.x) * (x + r), 0) : new Vector2 (0, Math.Sign (d.y) * (y + r));
+				}
+				d -= near;
+			}
+			float length = (float)Math.Sqrt (d.x * d.x + d.y * d.y);
+			return length >= r ? Vector2.zero : d * ((r - length) / length);
 		}
 
 		internal static void Step ()
 		{
-			foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D> ())
+			Collider2D[] solid = Colliders ().Where (c => !c.isTrigger).ToArray ();
+			foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D> ()) {
+				Collider2D own = body.GetComponent<Collider2D> ();
+				if (!body.isKinematic) {
+					float? surface = own == null ? null : Surface (own);
+					if (surface > own.Center.y)
+						body.velocity.y = Math.Max (body.velocity.y, (surface.Value - own.Center.y) * 5);
+					else
+						body.velocity.y -= 9.81f * body.gravityScale * Time.deltaTime;
+				}
 				body.transform.position += (Vector3)(body.velocity * Time.deltaTime);
+				if (body.isKinematic || own == null)
+					continue;
+				foreach (Collider2D c in solid.Where (c => c.gameObject != body.gameObject)) {
+					Vector2 push = Push (own, c, 0);
+					float length = (float)Math.Sqrt (push.x * push.x + push.y * push.y), into = (body.velocity.x * push.x + body.velocity.y * push.y) / length;
+					if (length == 0)
+						continue;
+					body.transform.position += (Vector3)push;
+					if (into < 0)
+						body.velocity -= push * (into / length);
+				}
+			}
 			Collider2D[] all = Colliders ();
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)> ();
 			for (int i = 0; i < all.Length; i++)
 				for (int j = i + 1; j < all.Length; j++) {
 					Collider2D a = all [i], b = all [j];
-					if (a.GetComponent<Rigidbody2D> () == null && b.GetComponent<Rigidbody2D> () == null || !Overlap (a, b))
+					if (a.GetComponent<Rigidbody2D> () == null && b.GetComponent<Rigidbody2D> () == null || !Touch (a, b, 0.01f))
 						continue;
 					now.Add ((a, b));
 					if (touching.Contains ((a, b)))
@@ -129,6 +161,21 @@ namespace UnityEngine {
 					}
 				}
 			touching = now;
+		}
+
+		static bool Touch (Collider2D a, Collider2D b, float slop)
+		{
+			Vector2 push = Push (a, b, slop);
+			return push.x != 0 || push.y != 0;
+		}
+
+		// The top of the water that floats c: a trigger whose buoyancy effector takes c's layer.
+		static float? Surface (Collider2D c)
+		{
+			foreach (BoxCollider2D water in Colliders ().OfType<BoxCollider2D> ())
+				if (water.isTrigger && (water.GetComponent<BuoyancyEffector2D> ()?.colliderMask & 1 << c.gameObject.layer) > 0 && Touch (c, water, 0))
+					return water.Center.y + water.Half.y;
+			return null;
 		}
 	}
 }
