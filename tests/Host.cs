@@ -53,6 +53,8 @@ static class Host {
 	{
 		T piece = Scenes.New<T> (typeof (T).Name, Level, false, x, y);
 		piece.tag = tag;
+		// Triggers lie outside the ball's ground mask, as the rings do.
+		piece.gameObject.layer = trigger ? 2 : 0;
 		BoxCollider2D box = piece.gameObject.AddComponent<BoxCollider2D> ();
 		box.isTrigger = trigger;
 		box.size = new Vector2 (width, 1);
