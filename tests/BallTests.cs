@@ -28,16 +28,6 @@ public class BallTests {
 		Assert.Equal (new Vector3 (6, 1), camera.position);
 	}
 
-	[Fact]
-	public void BigBeginPointSpawnsThePumpedBall ()
-	{
-		Play ();
-		Object.FindObjectOfType<BounceBeginPoint> ().bounceBeginType = BounceBeginType.Big;
-		Run (0.01f);
-		Assert.True (Ball.IsPumper ());
-		Assert.Equal (1.5f, Ball.transform.localScale.x);
-	}
-
 	[Theory]
 	[InlineData (7, 0, false)]
 	[InlineData (7, 1, true)]

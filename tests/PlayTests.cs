@@ -38,13 +38,14 @@ public class PlayTests {
 	}
 
 	[Fact]
-	public void PumpedBallTakesOnlyBigRings ()
+	public void BigBeginPointSpawnsThePumpedBallThatTakesOnlyBigRings ()
 	{
 		Play ();
 		Object.FindObjectOfType<BounceBeginPoint> ().bounceBeginType = BounceBeginType.Big;
 		ItemCoin[] rings = Object.FindObjectsOfType<ItemCoin> ();
 		rings [1].coinType = CoinType.Big;
 		Run (0.01f);
+		Assert.Equal (1.5f, Ball.transform.localScale.x);
 		Touch (2, 0.75f);
 		Assert.Equal (2, Rings);
 		Assert.Equal (0, rings [0].gameObject.layer);
