@@ -109,7 +109,7 @@ namespace UnityEngine {
 				Vector2 near = new Vector2 (Math.Clamp (d.x, -half.x, half.x), Math.Clamp (d.y, -half.y, half.y));
 				if (near.x == d.x && near.y == d.y) {
 					float x = half.x - Math.Abs (d.x), y = half.y - Math.Abs (d.y);
-					return x < y ? new Vector2 (Math.Sign (d.x) * (x + r), 0) : new Vector2 (0, Math.Sign (d.y) * (y + r));
+					return x < y ? new Vector2 ((d.x < 0 ? -1 : 1) * (x + r), 0) : new Vector2 (0, (d.y < 0 ? -1 : 1) * (y + r));
 				}
 				d -= near;
 			}
