@@ -134,10 +134,11 @@ namespace UnityEngine {
 					continue;
 				foreach (Collider2D c in solid.Where (c => c.gameObject != body.gameObject)) {
 					Vector2 push = Push (own, c, 0);
-					float length = (float)Math.Sqrt (push.x * push.x + push.y * push.y), into = (body.velocity.x * push.x + body.velocity.y * push.y) / length;
+					float length = (float)Math.Sqrt (push.x * push.x + push.y * push.y);
 					if (length == 0)
 						continue;
 					body.transform.position += (Vector3)push;
+					float into = (body.velocity.x * push.x + body.velocity.y * push.y) / length;
 					if (into < 0)
 						body.velocity -= push * (into / length);
 				}
