@@ -164,6 +164,11 @@ public class Bounce : SingletonGame<Bounce> {
             }
 		}
 
+        // The jump key drops the JumpPop bonus on release, as OnJumpUp does for the button.
+        if (Input.GetKeyUp(KeyCode.Space)) {
+            ResetJumpPop();
+        }
+
 		RaycastHit2D hitWater = Physics2D.Linecast(trans.position, 
 			new Vector2(trans.position.x, trans.position.y -  DAOcircleCollider.radius * trans.localScale.y - 0.1f), waterMask);
 
@@ -175,9 +180,9 @@ public class Bounce : SingletonGame<Bounce> {
                 bubble.gameObject.SetActive(true);
                 bubble.Play();
 				isWater = true;
-                // Lower jump while in water; restored to the baseline only after the probe stops
-                // hitting water.
-                jumpHeight = 6.5f;
+                // Lower jump while in water unless jump support is active; restored to the value for
+                // the current state only after the probe stops hitting water.
+                ResetJumpPop();
 
                 SoundManager.Instance.PlaySound("water");
 
@@ -187,7 +192,7 @@ public class Bounce : SingletonGame<Bounce> {
 			}
 		} else if (isWater) {
             isWater = false;
-            jumpHeight = beginJumpHeight;
+            ResetJumpPop();
         }
 
         RaycastHit2D isFinishLeft = IsFinishLeft();
@@ -364,7 +369,7 @@ public class Bounce : SingletonGame<Bounce> {
 
         TimerBar.Instance.StartTimer(() => {
             isJumpSupport = false;
-            jumpHeight = beginJumpHeight;
+            ResetJumpPop();
         });
     }
 

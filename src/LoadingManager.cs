@@ -14,7 +14,7 @@ public class LoadingManager : SingletonGame<LoadingManager> {
 
 	void Start ()
 	{
-		txtLevel.text = "Level " + GameSharedPref.GetCurrentLevel ();
+		txtLevel.text = "Level " + (GameSharedPref.GetMode () == 0 ? GameSharedPref.GetCurrentLevel () : GameSharedPref.GetCurrentAdvLevel ());
 		StartCoroutine (NextScene ());
 	}
 

@@ -3,7 +3,7 @@ using Rooster;
 using System;
 
 /// <summary>
-/// Reusable yes/no dialog; callbacks persist between shows.
+/// Reusable yes/no dialog; each show replaces both callbacks.
 /// </summary>
 public class PopupConfirm : SingletonGame<PopupConfirm> {
 	public UILabel txtMessage;
@@ -16,7 +16,6 @@ public class PopupConfirm : SingletonGame<PopupConfirm> {
 	private Action OnActionNo;
 
 	public PopupConfirm Show (string message, Action OnActionYes) {
-		// Leaves any earlier No callback in place because null callbacks never overwrite.
 		return Show(message, OnActionYes, null);
 	}
 
@@ -28,14 +27,8 @@ public class PopupConfirm : SingletonGame<PopupConfirm> {
 
 		txtMessage.text = message;
 
-		// Null does not clear a previous callback, so an old Yes action can run on a later dialog.
-		if (OnActionYes != null) {
-			this.OnActionYes = OnActionYes;
-		}
-
-		if (OnActionNo != null) {
-			this.OnActionNo = OnActionNo;
-		}
+		this.OnActionYes = OnActionYes;
+		this.OnActionNo = OnActionNo;
 
 		return this;
 	}

@@ -17,8 +17,6 @@ public class TimerBar : SingletonGame<TimerBar> {
 		clipSprite = GetComponent<tk2dClippedSprite>();
 		mesh = GetComponent<MeshRenderer>();
 		rect = new Rect(0, 0, 1, 1);
-		// Kept across runs; a restart mid-countdown continues from the remaining time, not from 8
-		// seconds.
 		currentTime = totalTime;
 
 		mesh.enabled = false;
@@ -26,6 +24,8 @@ public class TimerBar : SingletonGame<TimerBar> {
 
 	public void StartTimer (Action onFinish) {
 		mesh.enabled = true;
+		// A restart mid-countdown counts the full time again.
+		currentTime = totalTime;
 
 		StopCoroutine("UpdateTimer");
 		StartCoroutine("UpdateTimer", onFinish);
@@ -45,7 +45,7 @@ public class TimerBar : SingletonGame<TimerBar> {
 					onFinish();
 				}
 
-				// Resets only after a full countdown, ready for the next power-up.
+				// Resets after a full countdown, ready for the next power-up.
 				currentTime = totalTime;
 				rect.width = 1;
 				clipSprite.ClipRect = rect;

@@ -105,6 +105,15 @@ public class BallTests {
 		Assert.Equal (10.7f, Ball.jumpHeight, 3);
 		Button ("ButtonJump").onUp.Invoke ();
 		Assert.Equal (7.7f, Ball.jumpHeight);
+		Run (1);
+		Ball.SetPosition (new Vector3 (-3, 1.5f));
+		Run (0.01f);
+		Input.held.Add (KeyCode.Space);
+		Run (0.02f);
+		Assert.Equal (10.7f, Ball.jumpHeight, 3);
+		Input.held.Clear ();
+		Run (0.01f);
+		Assert.Equal (7.7f, Ball.jumpHeight);
 	}
 
 	[Fact]
@@ -154,6 +163,42 @@ public class BallTests {
 		Assert.Equal (20.7f, Body.velocity.y);
 		Run (8.1f);
 		Assert.Equal (7.7f, Ball.jumpHeight);
+	}
+
+	[Fact]
+	public void JumpItemKeepsItsHeightInAndOutOfWaterAndEndsAtTheWaterValue ()
+	{
+		Play ();
+		Piece<ItemJump> (1, 0.5f);
+		Piece<BuoyancyEffector2D> (-3, 0.5f, "Water", true, 2, g => g.layer = 4);
+		Input.held.Add (KeyCode.LeftArrow);
+		Run (1.2f);
+		Assert.Equal (20.7f, Ball.jumpHeight);
+		Input.held.Clear ();
+		Input.held.Add (KeyCode.RightArrow);
+		Run (1);
+		Assert.Equal (20.7f, Ball.jumpHeight);
+		Input.held.Clear ();
+		Input.held.Add (KeyCode.LeftArrow);
+		Run (1);
+		Input.held.Clear ();
+		Run (6);
+		Assert.Equal (6.5f, Ball.jumpHeight);
+	}
+
+	[Fact]
+	public void ARestartedTimerCountsTheFullEightSeconds ()
+	{
+		Play ();
+		Run (0.01f);
+		bool done = false;
+		TimerBar.Instance.StartTimer (() => { });
+		Run (4);
+		TimerBar.Instance.StartTimer (() => done = true);
+		Run (7.9f);
+		Assert.False (done);
+		Run (0.2f);
+		Assert.True (done);
 	}
 
 	[Fact]

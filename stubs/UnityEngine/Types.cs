@@ -74,6 +74,7 @@ namespace UnityEngine {
 		internal static HashSet<KeyCode> previous = new HashSet<KeyCode> ();
 		public static bool GetKey (KeyCode key) => held.Contains (key);
 		public static bool GetKeyDown (KeyCode key) => held.Contains (key) && !previous.Contains (key);
+		public static bool GetKeyUp (KeyCode key) => !held.Contains (key) && previous.Contains (key);
 	}
 
 	/// <summary>Saved settings, kept in memory.</summary>
