@@ -51,10 +51,10 @@ public class GameManager : SingletonGame<GameManager> {
 		totalLife += life;
 		if (totalLife <= 0) {
 			if (!RoosterFacebookManager.IsFreeLife) {
-				SingletonGame<GameUIManager>.Instance.ShowPopupFreeLife ();
+				GameUIManager.Instance.ShowPopupFreeLife ();
 			} else {
-				PoolUtils.Despawn (SingletonGame<Bounce>.Instance.transform);
-				SingletonGame<LevelManager>.Instance.Lose ();
+				PoolUtils.Despawn (Bounce.Instance.transform);
+				LevelManager.Instance.Lose ();
 				txtLife.text = totalLife.ToString ();
 				return;
 			}

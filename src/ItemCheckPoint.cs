@@ -15,7 +15,7 @@ public class ItemCheckPoint : DAOBase {
 			PoolUtils.Spawn ("pick", trans.position, Quaternion.identity);
 			SoundManager.Instance.PlaySound ("checkpoint");
 			hasAction = true;
-			SingletonGame<Bounce>.Instance.SetCheckPoint (trans.position);
+			Bounce.Instance.SetCheckPoint (trans.position);
 			DAOtkSprite.SetSprite ("atlas/3");
 		}
 	}

@@ -18,7 +18,7 @@ public class ItemCoin : DAOBase {
 			if (coinType == CoinType.Simple) {
 				// No hasAction flag is set here, so the same ring can still be collected later
 				// once the ball leaves pumper state.
-				if (SingletonGame<Bounce>.Instance.IsPumper ()) {
+				if (Bounce.Instance.IsPumper ()) {
 					DAOboxCollider.isTrigger = true;
 					gameObject.layer = 0;
 				} else {
@@ -29,7 +29,7 @@ public class ItemCoin : DAOBase {
 					hasAction = true;
 					// Each collected ring removes exactly one counter from the level's ring list,
 					// so hasAction must stop a second call for the same ring.
-					SingletonGame<LevelManager>.Instance.UpdateCoin ();
+					LevelManager.Instance.UpdateCoin ();
 				}
 			} else if (coinType == CoinType.Big) {
 				DAOboxCollider.isTrigger = true;
@@ -37,7 +37,7 @@ public class ItemCoin : DAOBase {
 				DAOtkSprite.SetSprite ("ring_big_top_disable_max");
 				childSprite.SetSprite ("ring_big_top_disable_max");
 				hasAction = true;
-				SingletonGame<LevelManager>.Instance.UpdateCoin ();
+				LevelManager.Instance.UpdateCoin ();
 			}
 		}
 	}

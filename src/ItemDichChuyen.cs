@@ -11,7 +11,7 @@ public class ItemDichChuyen : DAOBase {
 	public override void OnTriggerEnter2D (Collider2D col)
 	{
 		if (col.CompareTag ("Player")) {
-			SingletonGame<Bounce>.Instance.SetPosition (new Vector3 (doorOut.position.x, doorOut.position.y + 0.5f, doorOut.position.z));
+			Bounce.Instance.SetPosition (new Vector3 (doorOut.position.x, doorOut.position.y + 0.5f, doorOut.position.z));
 		}
 	}
 }

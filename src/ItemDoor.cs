@@ -28,7 +28,7 @@ public class ItemDoor : DAOBase {
 	public void Finish ()
 	{
 		if (isOpen) {
-			SingletonGame<LevelManager>.Instance.Win ();
+			LevelManager.Instance.Win ();
 		}
 	}
 }

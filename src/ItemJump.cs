@@ -6,7 +6,7 @@ public class ItemJump : DAOBase {
 	public override void OnCollisionEnter2D (Collision2D col)
 	{
 		if (col.collider.CompareTag ("Player")) {
-			SingletonGame<Bounce>.Instance.JumpSupport ();
+			Bounce.Instance.JumpSupport ();
 		}
 	}
 }

@@ -10,7 +10,7 @@ public class ItemLife : DAOBase {
 	{
 		if (col.CompareTag ("Player")) {
 			PoolUtils.Spawn ("pick", trans.position, Quaternion.identity);
-			SingletonGame<GameManager>.Instance.UpdateLife (1, null);
+			GameManager.Instance.UpdateLife (1, null);
 			Destroy (gameObject);
 		}
 	}

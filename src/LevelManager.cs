@@ -23,7 +23,7 @@ public class LevelManager : SingletonGame<LevelManager> {
 		door = FindObjectOfType<ItemDoor> ();
 		// The camera clamp point comes from an object tagged Point2, which every level must
 		// contain.
-		SingletonGame<APCamera>.Instance.SetClampCamera (GameObject.FindGameObjectWithTag ("Point2").transform.position);
+		APCamera.Instance.SetClampCamera (GameObject.FindGameObjectWithTag ("Point2").transform.position);
 		ShowCoin ();
 		StartCoroutine ("StartTimer");
 		// In easy mode, level 7 hides its hard thorns.
@@ -54,7 +54,7 @@ public class LevelManager : SingletonGame<LevelManager> {
 		if (g.Length > 0) {
 			for (int i = 0; i < g.Length; i++) {
 				Transform o = PoolUtils.Spawn ("Coin", transform.position, Quaternion.identity);
-				SingletonGame<GameManager>.Instance.SetParentCoinGrid (o);
+				GameManager.Instance.SetParentCoinGrid (o);
 				coinList.Add (o);
 			}
 		}
@@ -67,7 +67,7 @@ public class LevelManager : SingletonGame<LevelManager> {
 		// throws.
 		PoolUtils.Despawn (coinList [0]);
 		coinList.RemoveAt (0);
-		SingletonGame<GameManager>.Instance.RepositionGrid ();
+		GameManager.Instance.RepositionGrid ();
 		if (coinList.Count == 0)
 			door.OpenDoor ();
 	}
@@ -76,12 +76,12 @@ public class LevelManager : SingletonGame<LevelManager> {
 	{
 		// Stopping coroutines freezes totalTime at the level result.
 		StopAllCoroutines ();
-		SingletonGame<GameUIManager>.Instance.ShowPopupLose ();
+		GameUIManager.Instance.ShowPopupLose ();
 	}
 
 	public void Win ()
 	{
 		StopAllCoroutines ();
-		SingletonGame<GameUIManager>.Instance.ShowPopupWin ();
+		GameUIManager.Instance.ShowPopupWin ();
 	}
 }

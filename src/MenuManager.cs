@@ -48,7 +48,7 @@ public class MenuManager : SingletonGame<MenuManager> {
 
 	void OnClickSet (tk2dButton source)
 	{
-		SingletonGame<PopupSet>.Instance.Show ();
+		PopupSet.Instance.Show ();
 	}
 
 	public void OnClickPlay (tk2dButton btn)
@@ -81,7 +81,7 @@ public class MenuManager : SingletonGame<MenuManager> {
 		// Escape shows an exit confirm; block covers the menu until the user chooses.
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 			block.SetActive (true);
-			SingletonGame<PopupConfirm>.Instance.Show ("Exit Game", delegate {
+			PopupConfirm.Instance.Show ("Exit Game", delegate {
 				block.SetActive (false);
 				Application.Quit ();
 			}, delegate {

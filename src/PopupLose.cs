@@ -13,12 +13,12 @@ public class PopupLose : SingletonGame<PopupLose>, IPopup {
 
 	public void Show () {
 		// Ad action key is sent on show, before any button press.
-		AmberSingleton<AmberAdsManager>.Instance.Action("lose");
+		AmberAdsManager.Instance.Action("lose");
         SoundManager.Instance.PlaySound("level_fail");
 	}
 
 	public void OnClickMap () {
-		AmberSingleton<AmberAdsManager>.Instance.Action("map");
+		AmberAdsManager.Instance.Action("map");
         // Scene load waits for the 0.1 click sound callback.
         SoundManager.Instance.PlaySound("click", 0.1f, () => {
             SceneManager.LoadScene("MapScene");
@@ -26,14 +26,14 @@ public class PopupLose : SingletonGame<PopupLose>, IPopup {
 	}
 
 	public void OnClickReplay () {
-		AmberSingleton<AmberAdsManager>.Instance.Action("reload");
+		AmberAdsManager.Instance.Action("reload");
         SoundManager.Instance.PlaySound("click", 0.1f, () => {
             SceneManager.LoadScene("LoadingScene");
         });
 	}
 
     public void OnClickMenu () {
-		AmberSingleton<AmberAdsManager>.Instance.Action("menu");
+		AmberAdsManager.Instance.Action("menu");
         SoundManager.Instance.PlaySound("click", 0.1f, () => {
             SceneManager.LoadScene("MenuScene");
         });

@@ -32,21 +32,21 @@ public class PopupSettings : SingletonGame<PopupSettings>, IPopup {
 	}
 
 	public void OnClickResume () {
-		AmberSingleton<AmberAdsManager>.Instance.Action("resume");
+		AmberAdsManager.Instance.Action("resume");
         SoundManager.Instance.PlaySound("click", 0.1f, () => {
             Hide();
         });
 	}
 
 	public void OnClickReplay () {
-		AmberSingleton<AmberAdsManager>.Instance.Action("reload");
+		AmberAdsManager.Instance.Action("reload");
         SoundManager.Instance.PlaySound("click", 0.1f, () => {
             SceneManager.LoadScene("LoadingScene");
         });
 	}
 
 	public void OnClickExit () {
-		AmberSingleton<AmberAdsManager>.Instance.Action("menu");
+		AmberAdsManager.Instance.Action("menu");
         SoundManager.Instance.PlaySound("click", 0.1f, () => {
             SceneManager.LoadScene("MenuScene");
         });

@@ -14,7 +14,7 @@ public class PopupWin : SingletonGame<PopupWin>, IPopup {
 	}
 
 	public void Show () {
-		AmberSingleton<AmberAdsManager>.Instance.Action("win");
+		AmberAdsManager.Instance.Action("win");
         SoundManager.Instance.PlaySound("level_win");
 
 		// timer
@@ -32,7 +32,7 @@ public class PopupWin : SingletonGame<PopupWin>, IPopup {
     }
 
 	public void OnClickNext () {
-		AmberSingleton<AmberAdsManager>.Instance.Action("next");
+		AmberAdsManager.Instance.Action("next");
         SoundManager.Instance.PlaySound("click", 0.1f, () => {
 			if (GameSharedPref.GetMode() == 0) {
 				// Normal levels cap at 11 and advanced at 7; at the cap Next does nothing.
@@ -50,14 +50,14 @@ public class PopupWin : SingletonGame<PopupWin>, IPopup {
 	}
 
 	public void OnClickReplay () {
-		AmberSingleton<AmberAdsManager>.Instance.Action("reload");
+		AmberAdsManager.Instance.Action("reload");
         SoundManager.Instance.PlaySound("click", 0.1f, () => {
             SceneManager.LoadScene("LoadingScene");
         });
 	}
 
 	public void OnClickMenu () {
-		AmberSingleton<AmberAdsManager>.Instance.Action("menu");
+		AmberAdsManager.Instance.Action("menu");
         SoundManager.Instance.PlaySound("click", 0.1f, () => {
             SceneManager.LoadScene("MenuScene");
         });

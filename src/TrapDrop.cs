@@ -22,7 +22,7 @@ public class TrapDrop : DAOBase {
 	public override void OnCollisionEnter2D (Collision2D col)
 	{
 		if (col.collider.CompareTag ("Player")) {
-			SingletonGame<Bounce>.Instance.Death ();
+			Bounce.Instance.Death ();
 		} else if (col.collider.CompareTag ("Untagged")) {
 			PoolUtils.Spawn ("eff_hit", trans.position, Quaternion.identity);
 			Destroy (gameObject);

@@ -10,7 +10,7 @@ public class TrapDyThorn : DAOBase {
 	public override void OnCollisionEnter2D (Collision2D col)
 	{
 		if (col.collider.CompareTag ("Player")) {
-			SingletonGame<Bounce>.Instance.Death ();
+			Bounce.Instance.Death ();
 		}
 	}
 }
