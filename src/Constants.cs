@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Constants {
 	/// <summary>
-	/// Life count constant; how it is used is not shown here.
+	/// Lives at the start of each level, also saved on first launch.
 	/// </summary>
 	public const int NUMBER_LIFE = 3;
 }

@@ -34,7 +34,7 @@ public class GameManager : SingletonGame<GameManager> {
 
 	void Start ()
 	{
-		totalLife = 3;
+		totalLife = Constants.NUMBER_LIFE;
 		txtLife.text = totalLife.ToString ();
 		SoundManager.Instance.StopAllMusic ();
 		SoundManager.Instance.PlayMusic ("play");

@@ -24,17 +24,17 @@ public class MenuManager : SingletonGame<MenuManager> {
 		Time.timeScale = 1;
 		// The buttons are subscribed in Start, so a reloaded menu scene subscribes fresh
 		// instances.
-		btnPlay.ButtonDownEvent += new tk2dButton.ButtonHandlerDelegate (OnClickPlay);
-		btnMusic.ButtonDownEvent += new tk2dButton.ButtonHandlerDelegate (OnClickMusic);
-		btnSound.ButtonDownEvent += new tk2dButton.ButtonHandlerDelegate (OnClickSound);
-		btnRank.ButtonDownEvent += new tk2dButton.ButtonHandlerDelegate (OnClickRank);
-		btnSet.ButtonDownEvent += new tk2dButton.ButtonHandlerDelegate (OnClickSet);
+		btnPlay.ButtonDownEvent += OnClickPlay;
+		btnMusic.ButtonDownEvent += OnClickMusic;
+		btnSound.ButtonDownEvent += OnClickSound;
+		btnRank.ButtonDownEvent += OnClickRank;
+		btnSet.ButtonDownEvent += OnClickSet;
 		// First launch seeds progress, three lives and sound settings; SetFirst makes this run
 		// only once.
 		if (GameSharedPref.IsFirst ()) {
 			GameSharedPref.SetMaxLevel ();
 			GameSharedPref.SetMaxAdvLevel ();
-			GameSharedPref.SetLife (3);
+			GameSharedPref.SetLife (Constants.NUMBER_LIFE);
 			SoundManager.Instance.MusicOn ();
 			SoundManager.Instance.SoundOn ();
 			GameSharedPref.SetFirst ();
