@@ -23,17 +23,17 @@ public class ItemSwitch : DAOBase {
 
 			// Every brick sharing this switch's id is affected; with no match the loop does
 			// nothing.
-			BrickID[] go = FindObjectsOfType<BrickID> ().Where<BrickID> (d => d.id == id).ToArray<BrickID> ();
-			for (int i = 0; i < go.Length; i++) {
+			BrickID[] bricks = FindObjectsOfType<BrickID> ().Where (d => d.id == id).ToArray ();
+			for (int i = 0; i < bricks.Length; i++) {
 				if (id == 2) {
-					go [i].GetComponent<BrickID> ().Show ();
+					bricks [i].Show ();
 				} else {
-					go [i].GetComponent<tk2dSprite> ().DOFade (0, 0.4f);
+					bricks [i].GetComponent<tk2dSprite> ().DOFade (0, 0.4f);
 					// The brick index is passed in so each delayed callback disables its own brick
 					// once the 0.4 s fade ends.
 					Run.After (0.4f, i, index =>
                     {
-                        go [index].gameObject.SetActive (false);
+                        bricks [index].gameObject.SetActive (false);
                     });
 				}
 			}
